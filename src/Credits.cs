@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class Credits : MonoBehaviour
+{
+    private void OnMouseDown() {
+        SceneManager.LoadScene("Credits");
+    }
+}

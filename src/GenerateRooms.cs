@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class GenerateRooms : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}
