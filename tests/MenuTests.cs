@@ -13,10 +13,7 @@ public class MenuTests
 
     [Fact]
     public void StartScreenButtonsPlayQuitAndShowInstructions() {
-        startScreen menu = new GameObject("Canvas").AddComponent<startScreen>();
-        menu.instructions = new GameObject("Instructions");
-        menu.instructions.SetActive(false);
-
+        startScreen menu = Scenes.StartScreen().menu;
         menu.ActivateInstructionsButton();
         Assert.True(menu.instructions.activeSelf);
         menu.DeactiveInstructionsButton();
