@@ -13,7 +13,18 @@ public class ArmorPerk : MonoBehaviour
 
     }
     private void armorEffect() {
-        
+        Player player = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
+        switch (rarity) {
+            case Categories.Rarity.Common:
+                player.armor = 0.1f;
+                break;
+            case Categories.Rarity.Uncommon:
+                player.armor = 0.2f;
+                break;
+            case Categories.Rarity.Rare:
+                player.armor = 0.3f;
+                break;
+        }
     }
     Categories.Rarity randomRarity() {
         int RNG = Random.Range(0, 100);

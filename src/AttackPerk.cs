@@ -13,7 +13,23 @@ public class AttackPerk : MonoBehaviour
 
     }
     private void attackEffect() {
-        
+        weaponsController control = GameObject.FindGameObjectWithTag("Player").GetComponent<weaponsController>();
+        float bonus = 1f;
+        switch (rarity) {
+            case Categories.Rarity.Common:
+                bonus = 1.1f;
+                break;
+            case Categories.Rarity.Uncommon:
+                bonus = 1.25f;
+                break;
+            case Categories.Rarity.Rare:
+                bonus = 1.5f;
+                break;
+        }
+        control.damage *= bonus;
+        if (control.type == Categories.WeaponType.Ranged) {
+            control.gun.damage *= bonus;
+        }
     }
     Categories.Rarity randomRarity() {
         int RNG = Random.Range(0, 100);

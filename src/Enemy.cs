@@ -26,6 +26,7 @@ public class Enemy : isLiving
         if (player != null) {
             getPlayerPosition();
             getNewOrientation(getSteering());
+            control.Attack();
         }
     }
     public class KinematicSteeringOutput {

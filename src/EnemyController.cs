@@ -21,7 +21,7 @@ public class EnemyController : MonoBehaviour
         NextWave();
     }
     private void Update() {
-        if (currentWaveNumber >= waves.Length) {
+        if (currentWaveNumber > waves.Length) {
             rewards = GetComponent<ItemPickupController>();
             return;
         }

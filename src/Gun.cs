@@ -18,6 +18,7 @@ public class Gun : MonoBehaviour
     public float bulletSpeed = 35.0f;
 
     public void setStats(Categories.Rarity rarity) {
+        this.rarity = rarity;
         switch (rarity) {
             default:
                 break;

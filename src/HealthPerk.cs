@@ -13,7 +13,18 @@ public class HealthPerk : MonoBehaviour
 
     }
     private void healthEffect() {
-        
+        Player player = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
+        switch (rarity) {
+            case Categories.Rarity.Common:
+                player.maxHealth += 10f;
+                break;
+            case Categories.Rarity.Uncommon:
+                player.maxHealth += 25f;
+                break;
+            case Categories.Rarity.Rare:
+                player.maxHealth += 50f;
+                break;
+        }
     }
     Categories.Rarity randomRarity() {
         int RNG = Random.Range(0, 100);

@@ -18,7 +18,19 @@ public class ItemPickupController : MonoBehaviour
         rarity = randomRarity();
     }
     private void Update() {
-
+        if (Input.GetKeyDown(KeyCode.E) && item == Categories.Items.Health && health != null) {
+            if (player.health < player.maxHealth) {
+                player.health += health.getHealth(rarity);
+            }
+            if (player.health == player.maxHealth) {
+                player.maxHealth += health.getHealth(rarity);
+            }
+            Destroy(health.gameObject);
+        }
+        if (Input.GetKeyDown(KeyCode.E) && item == Categories.Items.Money && money != null) {
+            player.money += money.checkBank(rarity);
+            Destroy(money.gameObject);
+        }
     }
     void createItem(Categories.Items reward) {
         switch (reward) {
@@ -37,22 +49,9 @@ public class ItemPickupController : MonoBehaviour
     }
     void HealthReward(HealthPickup newHealth) {
         health = Instantiate(newHealth, randomPosition(), Quaternion.identity, rewardSpawner) as HealthPickup;
-
-        if (Input.GetKeyDown(KeyCode.E)) {
-            if (player.health < player.maxHealth) {
-                player.health += health.healthAmount;
-            }
-            if (player.health == player.maxHealth) {
-                player.maxHealth += health.healthAmount;
-            }
-        }
     }
     void MoneyReward(MoneyPickup newMoney) {
         money = Instantiate(newMoney, randomPosition(), Quaternion.identity, rewardSpawner) as MoneyPickup;
-
-        if (Input.GetKeyDown(KeyCode.E)) {
-            player.money += money.checkBank(rarity);
-        }
     }
     void PerkReward(PerkPickup newPerk) {
         perk = Instantiate(newPerk, randomPosition(), Quaternion.identity, rewardSpawner) as PerkPickup;

@@ -11,11 +11,10 @@ public class PerkPickup : MonoBehaviour
     public Transform perkSpawner;
     private void Start() {
         perkType = randomPerk();
-        createPerk(perkType);
         print("Perk Reward");
     }
     private void Update() {
-
+        createPerk(perkType);
     }
     void createPerk(Categories.Perks reward) {
         switch (reward) {
@@ -34,17 +33,20 @@ public class PerkPickup : MonoBehaviour
     }
     void HealthReward() {
         if (Input.GetKeyDown(KeyCode.E)) {
-            
+            Instantiate(health, perkSpawner.position, perkSpawner.rotation);
+            Destroy(gameObject);
         }
     }
     void ArmorReward() {
         if (Input.GetKeyDown(KeyCode.E)) {
-            
+            Instantiate(armor, perkSpawner.position, perkSpawner.rotation);
+            Destroy(gameObject);
         }
     }
     void AttackReward() {
         if (Input.GetKeyDown(KeyCode.E)) {
-            
+            Instantiate(attackPerk, perkSpawner.position, perkSpawner.rotation);
+            Destroy(gameObject);
         }
     }
     Categories.Perks randomPerk() {

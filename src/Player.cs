@@ -17,6 +17,7 @@ public class Player : isLiving
         control = GetComponent<weaponsController>();
         user = GetComponent<FirstPersonController>();
         maxHealth = startingHealth;
+        OnDeath += () => SceneManager.LoadScene("Game Over Screen");
     }
     private void Update() {
         weaponInput();

@@ -16,6 +16,7 @@ public class Sword : MonoBehaviour
         type = Categories.WeaponType.Light;
     }
     public void setStats(Categories.Rarity rarity) {
+        this.rarity = rarity;
         switch (rarity) { 
             default:
                 break;

@@ -15,6 +15,7 @@ public class WarHammer : MonoBehaviour
     public void Start() {
     }
     public void setStats(Categories.Rarity rarity) {
+        this.rarity = rarity;
         switch (rarity) {
             default:
                 break;

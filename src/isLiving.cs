@@ -4,6 +4,7 @@ public class isLiving : MonoBehaviour, damageable
 {
     public float startingHealth;
     public float health;
+    public float armor;
     protected bool dead;
 
     public event System.Action OnDeath;
@@ -15,7 +16,7 @@ public class isLiving : MonoBehaviour, damageable
         
     }
     public void TakeBullet(float damage, RaycastHit hit) {
-        health -= damage;
+        health -= damage * (1f - armor);
 
         print("Gun: " + damage);
 
@@ -24,7 +25,7 @@ public class isLiving : MonoBehaviour, damageable
         }
     }
     public void TakeHit(float damage, Collision collision) {
-        health -= damage;
+        health -= damage * (1f - armor);
 
         if (health <= 0 && !dead) {
             Die();
