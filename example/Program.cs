@@ -101,7 +101,7 @@ public static class Program
         Random.InitState(args.Length > 1 ? int.Parse(args[1]) : System.Environment.TickCount);
         SceneManager.LoadScene("Start Screen");
         string scene = "";
-        (Player player, EnemyController waves, ItemPickupController rewards) hub = default;
+        Player player = null;
         int hubFrames = 0;
         for (int frame = 0; frame < 10000 && Application.isPlaying && scene != "Credits"; frame++) {
             PlayerLoop.Frame();
@@ -123,17 +123,17 @@ public static class Program
                     }
                 }
                 if (scene == "Hub World") {
-                    hub = Scenes.HubWorld();
+                    player = Scenes.HubWorld().player;
                 }
                 if (scene == "Win Screen" || scene == "Game Over Screen") {
                     Scenes.EndScreen().gameObject.SendMessage("OnMouseDown");
                 }
             }
-            else if (scene == "Hub World" && hub.player != null) {
-                play(hub.player, ++hubFrames);
+            else if (scene == "Hub World" && player != null) {
+                play(player, ++hubFrames);
             }
         }
-        if (hub.player is Player player) {
+        if (player is not null) {
             weaponsController weapon = player.GetComponent<weaponsController>();
             Debug.Log($"Weapon: {weapon.type} {weapon.rarity} damage {weapon.damage}; health {player.health} of {player.maxHealth}; money {player.money}");
         }

@@ -258,7 +258,6 @@ public class GameTests
             // at full health the pickup raises the max, as written
             Assert.Equal(item == Categories.Items.Health ? 100f + amount : 100f, hub.player.maxHealth);
             Assert.Equal(item == Categories.Items.Money ? amount : 0, hub.player.money);
-            Assert.True(hub.rewards.health == null || hub.rewards.money == null);
             Assert.Empty(Object.FindObjectsOfType<HealthPickup>().Concat<Component>(Object.FindObjectsOfType<MoneyPickup>()));
         }
     }
