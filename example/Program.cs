@@ -102,6 +102,7 @@ public static class Program
         SceneManager.LoadScene("Start Screen");
         string scene = "";
         Player player = null;
+        weaponsController weapon = null;
         int hubFrames = 0;
         for (int frame = 0; frame < 10000 && Application.isPlaying && scene != "Credits"; frame++) {
             PlayerLoop.Frame();
@@ -124,6 +125,8 @@ public static class Program
                 }
                 if (scene == "Hub World") {
                     player = Scenes.HubWorld().player;
+                    // fetched while the player lives: the summary reads it after the hub is destroyed
+                    weapon = player.GetComponent<weaponsController>();
                 }
                 if (scene == "Win Screen" || scene == "Game Over Screen") {
                     Scenes.EndScreen().gameObject.SendMessage("OnMouseDown");
@@ -134,7 +137,6 @@ public static class Program
             }
         }
         if (player is not null) {
-            weaponsController weapon = player.GetComponent<weaponsController>();
             Debug.Log($"Weapon: {weapon.type} {weapon.rarity} damage {weapon.damage}; health {player.health} of {player.maxHealth}; money {player.money}");
         }
     }

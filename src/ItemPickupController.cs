@@ -20,9 +20,9 @@ public class ItemPickupController : MonoBehaviour
     private void Update() {
         if (Input.GetKeyDown(KeyCode.E) && item == Categories.Items.Health && health != null) {
             if (player.health < player.maxHealth) {
-                player.health += health.getHealth(rarity);
+                player.health = Mathf.Min(player.health + health.getHealth(rarity), player.maxHealth);
             }
-            if (player.health == player.maxHealth) {
+            else if (player.health == player.maxHealth) {
                 player.maxHealth += health.getHealth(rarity);
             }
             Destroy(health.gameObject);

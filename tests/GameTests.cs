@@ -248,15 +248,17 @@ public class GameTests
 
     [Fact]
     public void ETakesTheRewardOnceByItsRarity() {
-        foreach (Categories.Items item in new[] { Categories.Items.Health, Categories.Items.Money }) {
+        foreach (var (item, startHealth) in new[] { (Categories.Items.Health, 100f), (Categories.Items.Health, 99f), (Categories.Items.Money, 100f) }) {
             Hub hub = hubWhere(found => found.rewards.item == item);
+            hub.player.health = startHealth;
             int amount = new[] { 25, 50, 75 }[(int)hub.rewards.rarity];
             for (int press = 0; press < 2; press++) {
                 Input.PressKey(KeyCode.E);
                 frames(1);
             }
-            // at full health the pickup raises the max, as written
-            Assert.Equal(item == Categories.Items.Health ? 100f + amount : 100f, hub.player.maxHealth);
+            // at full health the pickup raises the max, as written; below it, it heals up to the max
+            Assert.Equal(item == Categories.Items.Health && startHealth == 100f ? 100f + amount : 100f, hub.player.maxHealth);
+            Assert.Equal(100f, hub.player.health);
             Assert.Equal(item == Categories.Items.Money ? amount : 0, hub.player.money);
             Assert.Empty(Object.FindObjectsOfType<HealthPickup>().Concat<Component>(Object.FindObjectsOfType<MoneyPickup>()));
         }
