@@ -65,7 +65,7 @@ public class EnemyController : MonoBehaviour
     }
 
     void SpawnEnemy() {
-        Enemy spawn = Instantiate(nme, randomPosition(), Quaternion.identity, enemySpawner) as Enemy;
+        Enemy spawn = Instantiate(nme, randomPosition(), Quaternion.identity, enemySpawner);
         spawn.OnDeath += enemyDeath;
     }
     void enemyDeath() {

@@ -41,7 +41,7 @@ public class Gun : MonoBehaviour
         if (Time.time > nextShotTime) {
             nextShotTime = Time.time + (fireRate / 100.0f);
 
-            Bullets newBullet = Instantiate (bullet, bulletOrigin.position, bulletOrigin.rotation) as Bullets;
+            Bullets newBullet = Instantiate (bullet, bulletOrigin.position, bulletOrigin.rotation);
             newBullet.damage = damage;
             newBullet.setSpeed(bulletSpeed);
         }

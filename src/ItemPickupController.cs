@@ -48,13 +48,13 @@ public class ItemPickupController : MonoBehaviour
         }
     }
     void HealthReward(HealthPickup newHealth) {
-        health = Instantiate(newHealth, randomPosition(), Quaternion.identity, rewardSpawner) as HealthPickup;
+        health = Instantiate(newHealth, randomPosition(), Quaternion.identity, rewardSpawner);
     }
     void MoneyReward(MoneyPickup newMoney) {
-        money = Instantiate(newMoney, randomPosition(), Quaternion.identity, rewardSpawner) as MoneyPickup;
+        money = Instantiate(newMoney, randomPosition(), Quaternion.identity, rewardSpawner);
     }
     void PerkReward(PerkPickup newPerk) {
-        perk = Instantiate(newPerk, randomPosition(), Quaternion.identity, rewardSpawner) as PerkPickup;
+        perk = Instantiate(newPerk, randomPosition(), Quaternion.identity, rewardSpawner);
     }
     Categories.Rarity randomRarity() {
         int RNG = Random.Range(0, 100);

@@ -78,7 +78,7 @@ public class weaponsController : MonoBehaviour
         return stats;
     }
     void equipSword(Sword newSword) {
-        sword = Instantiate(newSword, sheath.position, sheath.rotation) as Sword;
+        sword = Instantiate(newSword, sheath.position, sheath.rotation);
         sword.transform.parent = sheath;
 
         sword.GetComponent<Sword>().setStats(rarity);
@@ -90,7 +90,7 @@ public class weaponsController : MonoBehaviour
         model = stats.model = sword.model;
     }
     void equipGun(Gun newGun) {
-        gun = Instantiate(newGun, sheath.position, sheath.rotation) as Gun;
+        gun = Instantiate(newGun, sheath.position, sheath.rotation);
         gun.transform.parent = sheath;
 
         gun.GetComponent<Gun>().setStats(rarity);
@@ -102,7 +102,7 @@ public class weaponsController : MonoBehaviour
         model = stats.model = gun.model;
     }
     void equipHammer(WarHammer newHammer) {
-        hammer = Instantiate(newHammer, sheath.position, sheath.rotation) as WarHammer;
+        hammer = Instantiate(newHammer, sheath.position, sheath.rotation);
         hammer.transform.parent = sheath;
 
         hammer.GetComponent<WarHammer>().setStats(rarity);
