@@ -10,7 +10,7 @@ using static Categories.WeaponType;
 // The stand-in engine is static, as Unity's API is: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each job through src/ as the game joins it: scenes from the example's builders, frames from the stand-in's player loop.
+// Plays src/ as the game joins it: scenes from the example's builders, frames from the stand-in's player loop.
 public class GameTests
 {
     public GameTests() {
