@@ -133,7 +133,7 @@ public static class Program
                 }
             }
             else if (scene == "Hub World" && player != null) {
-                play(player, ++hubFrames);
+                play(player, weapon, ++hubFrames);
             }
         }
         if (player is not null) {
@@ -141,7 +141,7 @@ public static class Program
         }
     }
     // Turns toward the nearest enemy, walks on and clicks; takes the reward with E a little after the start.
-    static void play(Player player, int hubFrames) {
+    static void play(Player player, weaponsController weapon, int hubFrames) {
         if (hubFrames == 25) {
             Input.PressKey(KeyCode.E);
         }
@@ -152,7 +152,7 @@ public static class Program
             look.SetLookRotation(nearest.transform.position - at);
             player.transform.rotation = look;
             // with a gun it backs off, so that its bullets start outside the enemy
-            bool backOff = player.GetComponent<weaponsController>().type == Categories.WeaponType.Ranged && Vector3.Distance(nearest.transform.position, at) < 4f;
+            bool backOff = weapon.type == Categories.WeaponType.Ranged && Vector3.Distance(nearest.transform.position, at) < 4f;
             player.transform.Translate(Vector3.forward * (backOff ? -3f : 3f) * Time.deltaTime);
             Input.PressMouseButton(0);
         }
